@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Configuration;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -40,9 +41,9 @@ public partial class Forget_password : System.Web.UI.Page
 
                 SmtpClient smtp = new SmtpClient
                 {
-                    Host = "smtp.gmail.com",
-                    Port = 587,
-                    EnableSsl = true,
+                    Host = ConfigurationManager.AppSettings["mailhost"],
+                    Port = Convert.ToInt32(ConfigurationManager.AppSettings["mailport"]),
+                    EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["mailssl"]),
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     UseDefaultCredentials = false,
                     Credentials = new NetworkCredential(from.Address, "<SMTP_PASSWORD>")

@@ -85,7 +85,7 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         ddluserct.DataTextField = "cityname";
         ddluserct.DataValueField = "cityid";
         ddluserct.DataBind();
-        ddluserct.SelectedItem.Text = d.getuserct(cityid);
+        ddluserct.SelectedValue = cityid.ToString();
         imgpropic.ImageUrl = dt.Rows[0]["reg_img"].ToString();
     }
     protected void btnimgtry_Click(object sender, EventArgs e)
@@ -217,7 +217,7 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         ddluserct.DataTextField = "cityname";
         ddluserct.DataValueField = "cityid";
         ddluserct.DataBind();
-        ddluserct.SelectedItem.Text = d.getuserct(cityid);
+        ddluserct.SelectedValue = cityid.ToString();
         imgpropic.ImageUrl = dt.Rows[0]["reg_img"].ToString();
     }
     protected void lnk3_Click(object sender, EventArgs e)
