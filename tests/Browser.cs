@@ -46,7 +46,7 @@ public class Browser
     // The value of the text box with that name.
     public string Value(string name) => Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>").Value, "value") ?? "";
 
-    public static string Attr(string tag, string name)
+    static string Attr(string tag, string name)
     {
         Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
         return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
