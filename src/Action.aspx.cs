@@ -10,6 +10,6 @@ public partial class Admin_Action : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        Label1.Text = Request.QueryString["ono"].ToString();
+        Label1.Text = HttpUtility.HtmlEncode(Request.QueryString["ono"]);
     }
 }

@@ -36,10 +36,10 @@ public partial class Forget_password : System.Web.UI.Page
                 MailAddress from = new MailAddress("noreply@mailhost.example", "Water-Management Admin");
                 MailAddress to = new MailAddress(email);
 
-                string password = d.empforgetpass(email);
+                string password = Guid.NewGuid().ToString("N").Substring(0, 10);
                 string subject = "your password is : " + password;
 
-                SmtpClient smtp = new SmtpClient
+                using (SmtpClient smtp = new SmtpClient
                 {
                     Host = ConfigurationManager.AppSettings["mailhost"],
                     Port = Convert.ToInt32(ConfigurationManager.AppSettings["mailport"]),
@@ -47,7 +47,7 @@ public partial class Forget_password : System.Web.UI.Page
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     UseDefaultCredentials = false,
                     Credentials = new NetworkCredential(from.Address, "<SMTP_PASSWORD>")
-                };
+                })
                 using (var message = new MailMessage(from, to)
                 {
                     Subject = "Your Password",
@@ -55,6 +55,7 @@ public partial class Forget_password : System.Web.UI.Page
                 })
                 {
                     smtp.Send(message);
+                    d.cesvpass(email, password);
                     lblerror.Text = "Your Password has been Sent to Your Email.!!";
                     lblerror.ForeColor = System.Drawing.Color.Lime;
                 }

@@ -80,7 +80,7 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         txtmob.Text = dt.Rows[0]["reg_cno"].ToString();
         txtloc2.Text = dt.Rows[0]["reg_add"].ToString();
         txtpin.Text = dt.Rows[0]["reg_pin"].ToString();
-        int cityid = Convert.ToInt32(lblunm.Text = dt.Rows[0]["reg_cityid"].ToString());
+        int cityid = Convert.ToInt32(dt.Rows[0]["reg_cityid"].ToString());
         ddluserct.DataSource = d.ddlcity();
         ddluserct.DataTextField = "cityname";
         ddluserct.DataValueField = "cityid";
@@ -212,7 +212,7 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         txtmob.Text = dt.Rows[0]["reg_cno"].ToString();
         txtloc2.Text = dt.Rows[0]["reg_add"].ToString();
         txtpin.Text = dt.Rows[0]["reg_pin"].ToString();
-        int cityid = Convert.ToInt32(lblunm.Text = dt.Rows[0]["reg_cityid"].ToString());
+        int cityid = Convert.ToInt32(dt.Rows[0]["reg_cityid"].ToString());
         ddluserct.DataSource = d.ddlcity();
         ddluserct.DataTextField = "cityname";
         ddluserct.DataValueField = "cityid";

@@ -41,6 +41,8 @@ public class SiteTests
         var b = new Browser();
         b.Get("Admin/Action.aspx?ono=1042");
         Assert.Equal("1042", b.Text("ctl00_ContentPlaceHolder1_Label1"));
+        b.Get("Admin/Action.aspx?ono=%3C1042%3E");
+        Assert.Contains(">&lt;1042&gt;</span>", b.Html);
     }
 
     [Fact]
@@ -146,7 +148,7 @@ public class SiteTests
     }
 
     [Fact]
-    public void Forgotten_password_is_mailed_to_a_known_email_only()
+    public void A_new_password_is_mailed_to_a_known_email_only()
     {
         string maildir = Path.Combine(Environment.GetEnvironmentVariable("MAILDIR"), "new");
         Func<string[]> mails = () => Directory.Exists(maildir) ? Directory.GetFiles(maildir) : new string[0];
@@ -164,6 +166,13 @@ public class SiteTests
         string mail = File.ReadAllText(mails().Except(before).Single());
         Assert.Contains("To: ravi@city.example", mail);
         Assert.Contains("Subject: Your Password", mail);
-        Assert.Contains("your password is : ravi123", mail);
+        string mailed = System.Text.RegularExpressions.Regex.Match(mail, "your password is : (\\w+)").Groups[1].Value;
+        Assert.NotEqual("ravi123", mailed);
+        Assert.EndsWith("/CeLogin.aspx", SignIn("ravi@city.example", "ravi123").Url.AbsolutePath);
+        b = SignIn("ravi@city.example", mailed);
+        b.Click("lnk3");
+        b.Post(new Dictionary<string, string> { ["txtoldpass"] = mailed, ["btnverify"] = "Verify" });
+        b.Post(new Dictionary<string, string> { ["txtnewpass"] = "ravi123", ["txtcnfmpass"] = "ravi123", ["btnsvpass"] = "Save password" });
+        Assert.Equal("PASSWORD CHANGED SUCCESSFULLY.!!", b.Text("lbloldpass"));
     }
 }
