@@ -37,7 +37,7 @@ public partial class Forget_password : System.Web.UI.Page
                 MailAddress to = new MailAddress(email);
 
                 string password = Guid.NewGuid().ToString("N").Substring(0, 10);
-                string subject = "your password is : " + password;
+                string body = "your password is : " + password;
 
                 using (SmtpClient smtp = new SmtpClient
                 {
@@ -51,7 +51,7 @@ public partial class Forget_password : System.Web.UI.Page
                 using (var message = new MailMessage(from, to)
                 {
                     Subject = "Your Password",
-                    Body = subject
+                    Body = body
                 })
                 {
                     smtp.Send(message);
