@@ -121,11 +121,11 @@ public partial class City_Employee_Profile : System.Web.UI.Page
                 return;
             }
             int id = Convert.ToInt32(this.ViewState["id"].ToString());
-            string path = Guid.NewGuid().ToString("N") + Path.GetExtension(fupropic.FileName);
-            String savepath = Server.MapPath("~/images/" + path);
+            string filenm = Guid.NewGuid().ToString("N") + Path.GetExtension(fupropic.FileName);
+            String savepath = Server.MapPath("~/images/" + filenm);
             fupropic.SaveAs(savepath);
-            imgpropic.ImageUrl = "~/images/" + path;
-            string pic = "~/images/" + path;
+            imgpropic.ImageUrl = "~/images/" + filenm;
+            string pic = "~/images/" + filenm;
             d.savepropicemp(id, pic);
             lblerr.Visible = true;
             lblerr.Text = "Image Saved!!";
@@ -194,7 +194,7 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         rb.reg_email = txtemail.Text;
         rb.reg_add = txtloc2.Text;
         rb.reg_pin = Convert.ToInt64(txtpin.Text);
-        rb.reg_cityid = Convert.ToInt32(ddluserct.SelectedValue.ToString());
+        rb.reg_cityid = Convert.ToInt32(ddluserct.SelectedValue);
         rb.reg_cno = Convert.ToInt64(txtmob.Text);
         rb.reg_img = imgpropic.ImageUrl;
         d.updtceprofie(rb);
@@ -253,7 +253,6 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         string email = Session["user1"].ToString();
         dt = d.Ceprofile(email);
         long pin = Convert.ToInt64(dt.Rows[0]["reg_pin"].ToString());
-        dt = new DataTable();
         dt = d.cecon(pin);
         if (dt.Rows.Count == 0)
         {
@@ -279,7 +278,6 @@ public partial class City_Employee_Profile : System.Web.UI.Page
         string email = Session["user1"].ToString();
         dt = d.Ceprofile(email);
         long pin = Convert.ToInt64(dt.Rows[0]["reg_pin"].ToString());
-        dt = new DataTable();
         dt = d.cecmp(pin);
         if (dt.Rows.Count == 0)
         {
